@@ -1,0 +1,4 @@
+namespace PowerEngine {
+	public class Info {
+	}
+}

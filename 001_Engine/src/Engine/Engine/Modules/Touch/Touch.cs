@@ -1,0 +1,43 @@
+using UnityEngine;
+
+namespace PowerEngine {
+	public class Touch {
+		public static void MultiTouch() {
+			RaycastHit hit;
+			Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit);
+			
+			for(int i = 0; i < Input.touchCount; ++i) {
+				UnityEngine.Touch tou = Input.GetTouch(i);
+				switch(tou.phase) {
+				case TouchPhase.Began:
+					BeganTouch();
+					break;
+				case TouchPhase.Moved:
+					MovedTouch(Input.GetTouch(i).deltaPosition);
+					break;
+				case TouchPhase.Stationary:
+					StationaryTouch();
+					break;
+				case TouchPhase.Ended:
+					EndedTouch();
+					break;
+				case TouchPhase.Canceled:
+					CanceledTouch();
+					break;
+				}
+			}
+		}
+		
+		static void BeganTouch() {
+		}
+
+		static void MovedTouch(Vector2 orientation) {
+		}
+		static void StationaryTouch() {
+		}
+		static void EndedTouch() {
+		}
+		static void CanceledTouch() {
+		}
+	}
+}
