@@ -4,6 +4,16 @@ namespace PowerEngine {
 	public class Convert {
 		public static string RomanNumeral(int number) {
 			string result = "0";
+			int[] values = { 1000, 900, 500, 400, 100, 90, 50, 40, 10, 9, 5, 4, 1 };
+			string[] numerals = { "M", "CM", "D", "CD", "C", "XC", "L", "XL", "X", "IX", "V", "IV", "I" };
+			if(number > 0)
+				result = "";
+			for(int i = 0; i < values.Length; i++) {
+				while(number >= values[i]) {
+					result += numerals[i];
+					number -= values[i];
+				}
+			}
 			return result;
 		}
 
@@ -138,25 +148,25 @@ namespace PowerEngine {
 			}
 			
 			public static float DelisleToCelsius(float delisle) {
-				return (100 - delisle) * ((float)2 / (float)3);
+				return 100 - delisle * ((float)2 / (float)3);
 			}
 			public static float DelisleToFahrenheit(float delisle) {
-				return (212 - delisle) * ((float)6 / (float)5);
+				return 212 - delisle * ((float)6 / (float)5);
 			}
 			public static float DelisleToNewton(float delisle) {
-				return (33 - delisle) * ((float)11 / (float)150);
+				return 33 - delisle * ((float)11 / (float)50);
 			}
 			public static float DelisleToKelvin(float delisle) {
-				return (373.15f - delisle) * ((float)2 / (float)3);
+				return 373.15f - delisle * ((float)2 / (float)3);
 			}
 			public static float DelisleToRankine(float delisle) {
-				return (671.67f - delisle) * ((float)6 / (float)5);
+				return 671.67f - delisle * ((float)6 / (float)5);
 			}
 			public static float DelisleToReaumur(float delisle) {
-				return (80 - delisle) * ((float)8 / (float)15);
+				return 80 - delisle * ((float)8 / (float)15);
 			}
 			public static float DelisleToRomer(float delisle) {
-				return (50 - delisle) * ((float)7 / (float)50);
+				return 60 - delisle * ((float)7 / (float)20);
 			}
 			
 			public static float ReaumurToCelsius(float reaumur) {

@@ -3,8 +3,7 @@ using UnityEngine;
 namespace PowerEngine {
 	public class Touch {
 		public static void MultiTouch() {
-			RaycastHit hit;
-			Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit);
+			Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out TouchController.hit);
 			
 			for(int i = 0; i < Input.touchCount; ++i) {
 				UnityEngine.Touch tou = Input.GetTouch(i);

@@ -6,7 +6,9 @@ namespace PowerEngine {
 		public static float SquareRoot(ref float value) {
 			float c = value;
 			float r = 1f;
-			for(int i = 0; i < value; i++) {
+			float last = r;
+			for(int i = 0; i < 2 || r < last && r * r > c; i++) {	// from the first step on, r comes down to the root: go on while it does
+				last = r;
 				r = 0.5f * (r + c / r);
 			}
 

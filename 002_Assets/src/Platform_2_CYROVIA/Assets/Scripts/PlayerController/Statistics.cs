@@ -1,0 +1,5 @@
+public class Statistics
+{
+	public static int highScore;
+	public static int gameOvers;
+}
