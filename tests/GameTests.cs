@@ -147,6 +147,17 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
+	public void ANewLongerHighScoreIsDrawnInTheDigitsOwnSlots()
+	{
+		PlayerPrefs.SetInt("highScore", 12);
+		PlayerPrefs.Save();
+		Player.Main(new[] { "tap", "Btn_Play", "run", "110", "hold", "240", "300", "170" });
+		PlayerController.score = 123;
+		Player.Play("hold", "400", "300", "1", "release", "run", "450");
+		Assert.Equal(new[] { 20f, -10f, -40f }, new[] { Find("Digit_0").transform.localPosition.x, Find("Digit_1").transform.localPosition.x, Find("Digit_2").transform.localPosition.x });
+	}
+
+	[Fact]
 	public void ATouchDropsTheBallAndTheFootFollowsIt()
 	{
 		Player.Main(new[] { "tap", "Btn_Play", "run", "110", "hold", "400", "300", "10" });

@@ -36,6 +36,7 @@ public class PlayerController : MonoBehaviour
 	
 	public static Vector2[] number;
 	private static Vector2 nullNumber;
+	private static Hashtable slotXpos = new Hashtable();//each board's digit x positions, as they were before any digit was moved
 
 	public static AudioSource music, sfx_Whistle, sfx_Audience, sfx_BallKick;
 	public static AudioClip[] whistle, ballKick;
@@ -361,13 +362,16 @@ public class PlayerController : MonoBehaviour
 		//updates the score interface (paused, or GUI)
 		int newDigitMultiplier = 1;
 		bool isDigitBeginning = false;
-		float[] newXpos = new float[digits.Length];
+		bool isNewBoard = !slotXpos.ContainsKey (board);
+		float[] newXpos = isNewBoard ? new float[digits.Length] : (float[])slotXpos [board];
+		slotXpos [board] = newXpos;
 		
 		//convert the number into it's individual digits
 		digits = GetDigits (value);
 		
 		for (int i = digits.Length - 1; i >= 0; i--) {
-			newXpos [i] = board [i].transform.localPosition.x;
+			if (isNewBoard)
+				newXpos [i] = board [i].transform.localPosition.x;
 			
 			if (!isDigitBeginning) {
 				if (digits [i] == 0) {
