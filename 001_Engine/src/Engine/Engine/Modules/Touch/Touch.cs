@@ -6,8 +6,8 @@ namespace PowerEngine {
 			Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out TouchController.hit);
 			
 			for(int i = 0; i < Input.touchCount; ++i) {
-				UnityEngine.Touch tou = Input.GetTouch(i);
-				switch(tou.phase) {
+				UnityEngine.Touch touch = Input.GetTouch(i);
+				switch(touch.phase) {
 				case TouchPhase.Began:
 					BeganTouch();
 					break;
