@@ -360,7 +360,7 @@ public class PlayerController : MonoBehaviour
 	public static void UpdateScore(int value, GameObject[] board)
 	{
 		//updates the score interface (paused, or GUI)
-		int newDigitMultiplier = 1;
+		int slotFromEnd = 1;
 		bool isDigitBeginning = false;
 		bool isNewBoard = !slotXpos.ContainsKey (board);
 		float[] newXpos = isNewBoard ? new float[digits.Length] : (float[])slotXpos [board];
@@ -379,18 +379,18 @@ public class PlayerController : MonoBehaviour
 						board [i].renderer.material.SetTextureOffset ("_MainTex", nullNumber);
 					} else {
 						board [i].renderer.material.SetTextureOffset ("_MainTex", number [0]);
-						board [i].transform.localPosition = new Vector3 (newXpos [(digits.Length - newDigitMultiplier)], board [i].transform.localPosition.y, board [i].transform.localPosition.z);
+						board [i].transform.localPosition = new Vector3 (newXpos [(digits.Length - slotFromEnd)], board [i].transform.localPosition.y, board [i].transform.localPosition.z);
 					}
 				} else {
 					board [i].renderer.material.SetTextureOffset ("_MainTex", number [digits [i]]);
-					board [i].transform.localPosition = new Vector3 (newXpos [(digits.Length - newDigitMultiplier)], board [i].transform.localPosition.y, board [i].transform.localPosition.z);
-					newDigitMultiplier += 1;
+					board [i].transform.localPosition = new Vector3 (newXpos [(digits.Length - slotFromEnd)], board [i].transform.localPosition.y, board [i].transform.localPosition.z);
+					slotFromEnd += 1;
 					isDigitBeginning = true;
 				}
 			} else {
 				board [i].renderer.material.SetTextureOffset ("_MainTex", number [digits [i]]);
-				board [i].transform.localPosition = new Vector3 (newXpos [(digits.Length - newDigitMultiplier)], board [i].transform.localPosition.y, board [i].transform.localPosition.z);
-				newDigitMultiplier += 1;
+				board [i].transform.localPosition = new Vector3 (newXpos [(digits.Length - slotFromEnd)], board [i].transform.localPosition.y, board [i].transform.localPosition.z);
+				slotFromEnd += 1;
 			}
 		}
 	}
